@@ -1,0 +1,66 @@
+using System;
+
+namespace ixvono.Framework.Web
+{
+    public class Url : Uri
+    {
+        #region constructors
+        public Url(string uriString) : base(uriString, true) { }
+        public Url(string uriString, bool stripDefaultHost) 
+            : base(Initialize(uriString, stripDefaultHost)) 
+        {
+        }
+        #endregion
+
+        #region Private Static Methods
+        private static string Initialize(string uriString, bool stripDefaultHost)
+        {
+            if (stripDefaultHost && uriString.Contains("www."))
+                uriString = uriString.Replace("www.", "");
+            return uriString;
+        }
+        #endregion
+
+        #region Public Properties
+        /// <summary>
+        /// Returns the SubDomain of this URL.
+        /// <example>
+        /// http://www.example.com/index.html?var1=yes&amp;var2=no
+        /// returns "www"
+        /// </example>
+        /// <example>
+        /// http://example.com/
+        /// returns ""
+        /// </example>
+        /// </summary>
+        public string SubDomain
+        {
+            get
+            {
+                string[] strTemp;
+                strTemp = this.Host.Split('.');
+                // Only the first label counts as a subdomain, and only when the host has three or
+                // more labels. For example "a.b.example.com" gives "a".
+                if (strTemp.Length > 2)
+                    return strTemp[0];
+                else
+                    return "";
+            }
+        }
+
+        public string Path { get { return this.PathAndQuery; } }
+
+        public string HostRoot
+        {
+            get
+            {
+                if (! string.IsNullOrEmpty(SubDomain))
+                    return this.Host.Substring(this.SubDomain.Length + 1);
+                
+                return this.Host;
+
+            }
+        }
+        #endregion
+    }
+}
