@@ -1,5 +1,4 @@
 using ixvono.Framework.Database.DataProvider;
-using ixvono.Framework.Database.Schema;
 using ixvono.Framework.IO;
 using System.Text.RegularExpressions;
 

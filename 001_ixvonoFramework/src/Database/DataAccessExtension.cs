@@ -5,7 +5,7 @@ using ixvono.Framework.Reflection;
 namespace ixvono.Framework.Database
 {
 
-    public class DataAccessExtension
+    public static class DataAccessExtension
 	{
 
         /// <summary>
@@ -13,7 +13,7 @@ namespace ixvono.Framework.Database
         /// split over several rows is rejoined. The reader is disposed on return. No rows, or only
         /// empty text, gives default(T).
         /// </summary>
-        public static T DeserializeObject<T>(IDataReader dr)
+        public static T DeserializeObject<T>(this IDataReader dr)
         {
 
             using ( dr )

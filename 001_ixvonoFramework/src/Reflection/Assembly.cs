@@ -28,7 +28,7 @@ namespace ixvono.Framework.Reflection
 
         public static object CreateInstanceFromQualifiedName(string qualifiedName)
         {
-            return Assembly.CreateInstance(Type.GetType(qualifiedName));
+            return Assembly.CreateInstance(System.Type.GetType(qualifiedName));
         }
 
 		public static object CreateInstance(string className)
@@ -64,7 +64,7 @@ namespace ixvono.Framework.Reflection
 			return CreateInstance(assemblyName, className);
 		}
 
-		public static object CreateInstance(Type classType)
+		public static object CreateInstance(System.Type classType)
 		{
 			return System.Activator.CreateInstance(classType);
 		}

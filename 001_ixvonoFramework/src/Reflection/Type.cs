@@ -49,7 +49,7 @@ namespace ixvono.Framework.Reflection
         public static System.Type GetPropertyReturnType(object sourceObject, string propertyName)
         {
 
-            foreach (PropertyInfo t in sourceObject.GetType().GetProperties(BindingFlags.Public))
+            foreach (PropertyInfo t in sourceObject.GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 // Only a property declared by the object's own runtime type matches; inherited
                 // ones are skipped. Returns null when nothing matches.

@@ -423,8 +423,7 @@ namespace ixvono.Framework.Scripting
 				if(token.StartsWith("$"))
 				{
 					var sourceIndex = 1;
-					// A token of two characters or fewer makes this Substring throw.
-					if(token.Substring(2,1) == ":")
+					if(token.Length > 2 && token.Substring(2,1) == ":")
 					{
 						sourceIndex = System.Convert.ToInt32(token.Substring(1,1));
 						token = "$" + token.Substring(3);
@@ -598,7 +597,7 @@ namespace ixvono.Framework.Scripting
             object result = null;
 
             paramterValue = paramterValue.Trim();
-            var value = paramterValue.Substring(1, paramterValue.Length - 2).Trim();
+            var value = paramterValue.Length > 1 ? paramterValue.Substring(1, paramterValue.Length - 2).Trim() : "";
 
             if (paramterValue.StartsWith("\""))
             {
@@ -615,11 +614,11 @@ namespace ixvono.Framework.Scripting
             }
             else if (paramterValue.IndexOf(".") > 0)
             {
-                result = System.Convert.ToDecimal(value);
+                result = System.Convert.ToDecimal(paramterValue);
             }
             else
             {
-                result = System.Convert.ToInt32(value);
+                result = System.Convert.ToInt32(paramterValue);
             }
             return result;
         }
@@ -677,7 +676,7 @@ namespace ixvono.Framework.Scripting
 		public static string ProperCase(string value)
 		{
 			var chunks = value.Split(' ');
-			var result = new ixvono.Framework.TextList();
+			var result = new TextList();
 
 			foreach(var chunk in chunks)
 			{

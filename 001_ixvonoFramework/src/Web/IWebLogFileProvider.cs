@@ -4,7 +4,6 @@ using System.Net.Mail;
 using System.Web;
 using System.Web.Configuration;
 using ixvono.Framework.Collections;
-using ixvono.Framework.ExceptionHandling;
 using ixvono.Framework.Web;
 
 #endregion

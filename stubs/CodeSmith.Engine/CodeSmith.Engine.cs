@@ -1,0 +1,89 @@
+// Stand-in for CodeSmith Generator's CodeSmith.Engine, the host program that compiles and runs
+// templates. It holds only the members that 003's Template.cs calls: a compiler that reads a
+// template file and gives a template instance for it, and the copying of properties between
+// templates. It does not run template code: of the template's directives it reads only the base
+// class that <%@ CodeTemplate Inherits="Type, Assembly" %> names, so that the instance carries the
+// properties that class declares.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Text.RegularExpressions;
+
+namespace CodeSmith.Engine
+{
+    public class CodeTemplateInfo
+    {
+        public CodeTemplateInfo(string fileName)
+        {
+            FileName = fileName.Replace('\\', Path.DirectorySeparatorChar);
+            DirectoryName = Path.GetDirectoryName(FileName);
+        }
+
+        public string FileName { get; private set; }
+
+        public string DirectoryName { get; private set; }
+    }
+
+    public class CodeTemplate
+    {
+        public CodeTemplateInfo CodeTemplateInfo { get; internal set; }
+
+        /// <summary>
+        /// Sets, on the other template, each public read-write property that both templates have.
+        /// </summary>
+        public void CopyPropertiesTo(CodeTemplate template)
+        {
+            foreach (PropertyInfo source in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
+            {
+                PropertyInfo target = template.GetType().GetProperty(source.Name, BindingFlags.Public | BindingFlags.Instance);
+                if (source.CanRead && target != null && target.CanWrite && target.GetSetMethod() != null
+                    && target.PropertyType.IsAssignableFrom(source.PropertyType) && source.GetIndexParameters().Length == 0)
+                {
+                    target.SetValue(template, source.GetValue(this, null), null);
+                }
+            }
+        }
+    }
+
+    public class CodeTemplateCompiler
+    {
+        private readonly string _fileName;
+        private string _text;
+
+        public CodeTemplateCompiler(string fileName)
+        {
+            _fileName = fileName;
+            Errors = new List<string>();
+        }
+
+        public List<string> Errors { get; private set; }
+
+        public void Compile()
+        {
+            Errors.Clear();
+            try
+            {
+                _text = File.ReadAllText(_fileName.Replace('\\', Path.DirectorySeparatorChar));
+            }
+            catch (IOException ex)
+            {
+                Errors.Add(ex.Message);
+            }
+        }
+
+        public CodeTemplate CreateInstance()
+        {
+            if (_text == null)
+            {
+                throw new InvalidOperationException("The template has not been compiled: " + _fileName);
+            }
+            Match inherits = Regex.Match(_text, "<%@\\s*CodeTemplate\\b[^>]*\\bInherits\\s*=\\s*\"([^\"]+)\"");
+            CodeTemplate template = inherits.Success
+                ? (CodeTemplate)Activator.CreateInstance(Type.GetType(inherits.Groups[1].Value, true))
+                : new CodeTemplate();
+            template.CodeTemplateInfo = new CodeTemplateInfo(_fileName);
+            return template;
+        }
+    }
+}
