@@ -34,7 +34,7 @@ namespace Example
             var compiler = new CodeTemplateCompiler(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Templates", "Master.cst"));
             compiler.Compile();
             CodeTemplate entity = Template.GetTemplate("Entities", "Entity.cst", compiler.CreateInstance());
-            Console.WriteLine("Sub-template from " + entity.CodeTemplateInfo.FileName);
+            Console.WriteLine("Sub-template from " + entity.CodeTemplateInfo.DirectoryName);
         }
     }
 }

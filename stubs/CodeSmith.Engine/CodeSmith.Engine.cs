@@ -16,11 +16,8 @@ namespace CodeSmith.Engine
     {
         public CodeTemplateInfo(string fileName)
         {
-            FileName = fileName.Replace('\\', Path.DirectorySeparatorChar);
-            DirectoryName = Path.GetDirectoryName(FileName);
+            DirectoryName = Path.GetDirectoryName(fileName);
         }
-
-        public string FileName { get; private set; }
 
         public string DirectoryName { get; private set; }
     }
@@ -37,7 +34,7 @@ namespace CodeSmith.Engine
             foreach (PropertyInfo source in GetType().GetProperties(BindingFlags.Public | BindingFlags.Instance))
             {
                 PropertyInfo target = template.GetType().GetProperty(source.Name, BindingFlags.Public | BindingFlags.Instance);
-                if (source.CanRead && target != null && target.CanWrite && target.GetSetMethod() != null
+                if (source.CanRead && target != null && target.GetSetMethod() != null
                     && target.PropertyType.IsAssignableFrom(source.PropertyType) && source.GetIndexParameters().Length == 0)
                 {
                     target.SetValue(template, source.GetValue(this, null), null);
@@ -53,7 +50,8 @@ namespace CodeSmith.Engine
 
         public CodeTemplateCompiler(string fileName)
         {
-            _fileName = fileName;
+            // Template.cs joins its paths with backslashes.
+            _fileName = fileName.Replace('\\', Path.DirectorySeparatorChar);
             Errors = new List<string>();
         }
 
@@ -64,7 +62,7 @@ namespace CodeSmith.Engine
             Errors.Clear();
             try
             {
-                _text = File.ReadAllText(_fileName.Replace('\\', Path.DirectorySeparatorChar));
+                _text = File.ReadAllText(_fileName);
             }
             catch (IOException ex)
             {
