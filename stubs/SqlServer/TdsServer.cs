@@ -5,6 +5,7 @@
 // SELECT * FROM the procedure's name). No TLS, MARS or cancel.
 using System;
 using System.Collections.Generic;
+using System.Data.SqlTypes;
 using System.Globalization;
 using System.IO;
 using System.Net;
@@ -343,24 +344,70 @@ namespace SqlServer
                 case 0x26: // INTN
                 case 0x68: // BITN
                 case 0x6D: // FLTN
+                case 0x6E: // MONEYN
+                case 0x6F: // DATETIMN
+                case 0x24: // GUIDN
                     Byte();
                     int length = Byte();
-                    if (length == 0) return null;
-                    byte[] bytes = Bytes(length);
-                    if (type == 0x68) return bytes[0] != 0;
-                    if (type == 0x6D) return length == 4 ? BitConverter.ToSingle(bytes, 0) : BitConverter.ToDouble(bytes, 0);
-                    return length == 1 ? bytes[0] : length == 2 ? BitConverter.ToInt16(bytes, 0) : length == 4 ? BitConverter.ToInt32(bytes, 0) : BitConverter.ToInt64(bytes, 0);
+                    return length == 0 ? null : Fixed(type, Bytes(length), 0, 0);
+                case 0x6C: // NUMERICN
+                    Byte();
+                    byte precision = Byte(), scale = Byte();
+                    int size = Byte();
+                    return size == 0 ? null : Fixed(type, Bytes(size), precision, scale);
+                case 0x62: // SSVARIANT: its length, the base type, the base type's properties, the value
+                    _position += 4; // maximum length
+                    int variantLength = BitConverter.ToInt32(_data, _position);
+                    _position += 4;
+                    if (variantLength == 0) return null;
+                    byte baseType = Byte();
+                    byte[] properties = Bytes(Byte());
+                    byte[] value = Bytes(variantLength - 2 - properties.Length);
+                    if (baseType == 0xE7 || baseType == 0xEF || baseType == 0xA7 || baseType == 0xAF) return Text(baseType, value);
+                    return Fixed(baseType, value, properties.Length > 1 ? properties[0] : (byte)0, properties.Length > 1 ? properties[1] : (byte)0);
+                case 0xAD: // BIGBINARY
                 case 0xE7: // NVARCHAR
                 case 0xEF: // NCHAR
                 case 0xA7: // VARCHAR
                 case 0xAF: // CHAR
                     int maxLength = UInt16();
-                    Bytes(5); // collation
-                    byte[] text = maxLength == 0xFFFF ? PartiallyLengthPrefixed() : ShortLengthPrefixed();
-                    if (text == null) return null;
-                    return type == 0xE7 || type == 0xEF ? Encoding.Unicode.GetString(text) : Encoding.GetEncoding(1252).GetString(text);
+                    if (type != 0xAD) Bytes(5); // collation
+                    byte[] data = maxLength == 0xFFFF ? PartiallyLengthPrefixed() : ShortLengthPrefixed();
+                    if (data == null || type == 0xAD) return data;
+                    return Text(type, data);
                 default:
                     throw new NotSupportedException(string.Format("Parameter type 0x{0:X2} is not supported.", type));
+            }
+        }
+
+        static string Text(byte type, byte[] text)
+        {
+            return type == 0xE7 || type == 0xEF ? Encoding.Unicode.GetString(text) : Encoding.GetEncoding(1252).GetString(text);
+        }
+
+        /// <summary>
+        /// A value of fixed layout: decimal and money as decimal, datetime as the text the sample
+        /// database keeps dates in, uniqueidentifier as its text, anything else as an integer of its length.
+        /// </summary>
+        static object Fixed(byte type, byte[] bytes, byte precision, byte scale)
+        {
+            switch (type)
+            {
+                case 0x68: return bytes[0] != 0;
+                case 0x6D: return bytes.Length == 4 ? BitConverter.ToSingle(bytes, 0) : BitConverter.ToDouble(bytes, 0);
+                case 0x6E: return (((long)BitConverter.ToInt32(bytes, 0) << 32) | BitConverter.ToUInt32(bytes, 4)) / 10000m;
+                case 0x6F:
+                case 0x3D: // DATETIME, a sql_variant's base type
+                    DateTime date = new SqlDateTime(BitConverter.ToInt32(bytes, 0), BitConverter.ToInt32(bytes, 4)).Value;
+                    return date.ToString("yyyy-MM-dd HH:mm:ss.fff", CultureInfo.InvariantCulture);
+                case 0x24: return new Guid(bytes).ToString();
+                case 0x6C:
+                    // A sign byte, 1 for positive, then the magnitude in up to four integers.
+                    var magnitude = new int[4];
+                    Buffer.BlockCopy(bytes, 1, magnitude, 0, bytes.Length - 1);
+                    return new SqlDecimal(precision, scale, bytes[0] == 1, magnitude).Value;
+                default:
+                    return bytes.Length == 1 ? bytes[0] : bytes.Length == 2 ? BitConverter.ToInt16(bytes, 0) : bytes.Length == 4 ? BitConverter.ToInt32(bytes, 0) : BitConverter.ToInt64(bytes, 0);
             }
         }
 

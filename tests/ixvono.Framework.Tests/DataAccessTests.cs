@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Globalization;
 using System.Data.SqlClient;
 using ixvono.Framework.Database;
 using ixvono.Framework.Database.DataProvider;
@@ -66,6 +67,20 @@ namespace ixvono.Framework.Tests
             _provider.CreateParameter(select, "@Big", DbType.Int64).Value = 5000000000L;
             _provider.CreateParameter(select, "@Flag", DbType.Boolean).Value = true;
             _provider.CreateParameter(select, "@Real", DbType.Double).Value = 2.5;
+            var guid = Guid.NewGuid();
+            _provider.CreateParameter(select, "@Dec", DbType.Decimal).Value = -12.34m;
+            _provider.CreateParameter(select, "@Money", DbType.Currency).Value = 5000000.25m;
+            _provider.CreateParameter(select, "@Date", DbType.DateTime).Value = new DateTime(2024, 4, 1, 9, 30, 15, 500);
+            _provider.CreateParameter(select, "@Guid", DbType.Guid).Value = guid;
+            _provider.CreateParameter(select, "@Bin", DbType.Binary).Value = new byte[] { 1, 2, 255 };
+            _provider.CreateParameter(select, "@NoDate", DbType.DateTime).Value = DBNull.Value;
+            _provider.CreateParameter(select, "@VarText", DbType.Object).Value = "any";
+            _provider.CreateParameter(select, "@VarInt", DbType.Object).Value = 42;
+            _provider.CreateParameter(select, "@VarDec", DbType.Object).Value = 1.5m;
+            _provider.CreateParameter(select, "@VarDate", DbType.Object).Value = new DateTime(2024, 4, 1);
+            _provider.CreateParameter(select, "@NoVar", DbType.Object).Value = DBNull.Value;
+            select.CommandText += ", @Dec AS Dec, @Money AS Money, @Date AS Date, @Guid AS Guid, @Bin AS Bin, @NoDate AS NoDate"
+                + ", @VarText AS VarText, @VarInt AS VarInt, @VarDec AS VarDec, @VarDate AS VarDate, @NoVar AS NoVar";
 
             using (IDataReader reader = _provider.Execute(select))
             {
@@ -75,6 +90,17 @@ namespace ixvono.Framework.Tests
                 Assert.Equal(5000000000L, Convert.ToInt64(reader["Big"]));
                 Assert.Equal(1L, Convert.ToInt64(reader["Flag"]));
                 Assert.Equal(2.5, reader["Real"]);
+                Assert.Equal(-12.34m, Convert.ToDecimal(reader["Dec"], CultureInfo.InvariantCulture));
+                Assert.Equal(5000000.25m, Convert.ToDecimal(reader["Money"], CultureInfo.InvariantCulture));
+                Assert.Equal("2024-04-01 09:30:15.500", reader["Date"]);
+                Assert.Equal(guid.ToString(), reader["Guid"]);
+                Assert.Equal(new byte[] { 1, 2, 255 }, Convert.FromBase64String((string)reader["Bin"]));
+                Assert.Equal(DBNull.Value, reader["NoDate"]);
+                Assert.Equal("any", reader["VarText"]);
+                Assert.Equal(42L, Convert.ToInt64(reader["VarInt"]));
+                Assert.Equal(1.5m, Convert.ToDecimal(reader["VarDec"], CultureInfo.InvariantCulture));
+                Assert.Equal("2024-04-01 00:00:00.000", reader["VarDate"]);
+                Assert.Equal(DBNull.Value, reader["NoVar"]);
             }
         }
 
