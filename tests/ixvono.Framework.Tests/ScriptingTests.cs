@@ -22,6 +22,13 @@ namespace ixvono.Framework.Tests
             Assert.Equal("Addresses", Naming.PluralName("Address"));
             Assert.Equal("Dormice", Naming.PluralName("Dormouse"));
             Assert.Equal("Series", Naming.PluralName("Series"));
+            Assert.Equal("Children", Naming.PluralName("Child"));
+            Assert.Equal("SalesPeople", Naming.PluralName("SalesPerson"));
+            Assert.Equal("Mongooses", Naming.PluralName("Mongoose"));
+            Assert.Equal("Salesperson", Naming.SingularName("Salespeople"));
+            Assert.Equal("Person", Naming.SingularName("People"));
+            Assert.Equal("Address", Naming.SingularName("Addresses"));
+            Assert.Equal("Class", Naming.SingularName("Classes"));
             Assert.Equal("Category", Naming.SingularName("Categories"));
             Assert.Equal("Customer", Naming.SingularName("Customers"));
             Assert.Equal("Status", Naming.SingularName("Status"));
@@ -57,6 +64,7 @@ namespace ixvono.Framework.Tests
             Assert.Equal("Wodget", Naming.EvaluateNamingExpression("$Name#Replace(\"i\",\"o\")$", Widget));
             Assert.Equal("**Widget", Naming.EvaluateNamingExpression("$Name#PadLeft(8,'*')$", Widget));
             Assert.Equal("1", Naming.EvaluateNamingExpression("$Price#CompareTo(1.5)$", Widget));
+            Assert.Equal("WIDGET", Naming.EvaluateNamingExpression("$Name#ToUpper()$", Widget));
         }
 
         [Fact]

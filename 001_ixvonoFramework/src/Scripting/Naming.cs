@@ -57,6 +57,7 @@ namespace ixvono.Framework.Scripting
 			, { "gallows",""}
 			, { "genie","genies"}
 			, { "ghetto","ghettos"}			
+			, { "mongoose","mongooses"}
 			, { "goose","geese"}
 			, { "graffiti",""}			
 			, { "headquarters",""}
@@ -74,7 +75,6 @@ namespace ixvono.Framework.Scripting
 			, { "manifesto","manifestos"}
 			, { "measles",""}
 			, { "money","monies"}
-			, { "mongoose","mongooses"}
 			, { "mumps",""}
 			, { "murex","murecis"}
 			, { "mythos","mythos"}
@@ -127,12 +127,12 @@ namespace ixvono.Framework.Scripting
 
 			, { "ois","ois"}
 			, { "cis","ces"}
+			, { "ss","sses"}
 			, { "sis","ses"}
 			, { "xis","xes"}
 
 			, { "ch","ches"}
 			, { "sh","shes"}
-			, { "ss","sses"}
 			
 			, { "ay","ays"}
 			, { "ey","eys"}
@@ -173,15 +173,15 @@ namespace ixvono.Framework.Scripting
 
 			for (var i = 0; i <= _pluralSuffixRules.GetUpperBound(0); i++)
 			{
-				// Matching is case-insensitive, but the replacement keeps the original casing of
-				// the stem, so "Child" becomes "Children".
+				// Matching is case-insensitive, and the replacement keeps the case of the first
+				// letter that it replaces, so "Child" becomes "Children".
 				if (name.ToLower().EndsWith(_pluralSuffixRules[i, 0]))
 				{
 					if (_pluralSuffixRules[i, 1].Length > 0)
 					{
 						// For "Category", the "y" rule cuts one character and appends "ies",
 						// giving "Categories".
-						result = name.Substring(0, name.Length - _pluralSuffixRules[i, 0].Length) + _pluralSuffixRules[i, 1];
+						result = ReplaceSuffix(name, _pluralSuffixRules[i, 0], _pluralSuffixRules[i, 1]);
 						break;
 					}
 					else
@@ -212,7 +212,7 @@ namespace ixvono.Framework.Scripting
 			{
 				if (name.ToLower().EndsWith(_pluralSuffixRules[i, 1]) && _pluralSuffixRules[i, 1].Length > 0)
 				{
-					result = name.Substring(0, name.Length - _pluralSuffixRules[i, 1].Length) + _pluralSuffixRules[i, 0];
+					result = ReplaceSuffix(name, _pluralSuffixRules[i, 1], _pluralSuffixRules[i, 0]);
 					break;
 				}
 			}
@@ -246,6 +246,12 @@ namespace ixvono.Framework.Scripting
 			}
 
 			return result;
+		}
+
+		private static string ReplaceSuffix(string name, string suffix, string replacement)
+		{
+			var stem = name.Substring(0, name.Length - suffix.Length);
+			return stem + (char.IsUpper(name[stem.Length]) ? PascalCase(replacement) : replacement);
 		}
 
 		public static string PluralName2(string name)
@@ -521,7 +527,8 @@ namespace ixvono.Framework.Scripting
 				var paramstart = transform.IndexOf('(') + 1;
 				var paramlength = transform.LastIndexOf(')') - paramstart;
 
-				var paramStrings = transform.Substring(paramstart, paramlength).Split(',');
+				var paramText = transform.Substring(paramstart, paramlength);
+				var paramStrings = paramText.Trim() == "" ? new string[0] : paramText.Split(',');
 				var parameters = new object[paramStrings.Length];
 
 				for (var i = 0; i < paramStrings.Length; i++)
@@ -557,7 +564,7 @@ namespace ixvono.Framework.Scripting
 			{
 				if (meth.Name == methodName && meth.GetParameters().Length == parameters.Length)
 				{
-					var match = false;
+					var match = true;
 					for (var i = 0; i < parameters.Length; i++)
 					{
 						if (parameters[i].GetType().Name == meth.GetParameters()[i].ParameterType.Name)
