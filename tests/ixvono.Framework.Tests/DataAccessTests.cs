@@ -61,7 +61,9 @@ namespace ixvono.Framework.Tests
         [Fact]
         public void ParametersOfEachMappedTypeReachTheDatabase()
         {
-            IDbCommand select = Command("SELECT @Text AS Text, @Ansi AS Ansi, @Big AS Big, @Flag AS Flag, @Real AS Real");
+            IDbCommand select = Command("SELECT @Text AS Text, @Ansi AS Ansi, @Big AS Big, @Flag AS Flag, @Real AS Real"
+                + ", @Dec AS Dec, @Money AS Money, @Date AS Date, @Guid AS Guid, @Bin AS Bin, @NoDate AS NoDate"
+                + ", @VarText AS VarText, @VarInt AS VarInt, @VarDec AS VarDec, @VarDate AS VarDate, @NoVar AS NoVar");
             _provider.CreateParameter(select, "@Text", DbType.String).Value = "Grüße";
             _provider.CreateParameter(select, "@Ansi", DbType.AnsiString).Value = "plain";
             _provider.CreateParameter(select, "@Big", DbType.Int64).Value = 5000000000L;
@@ -79,8 +81,6 @@ namespace ixvono.Framework.Tests
             _provider.CreateParameter(select, "@VarDec", DbType.Object).Value = 1.5m;
             _provider.CreateParameter(select, "@VarDate", DbType.Object).Value = new DateTime(2024, 4, 1);
             _provider.CreateParameter(select, "@NoVar", DbType.Object).Value = DBNull.Value;
-            select.CommandText += ", @Dec AS Dec, @Money AS Money, @Date AS Date, @Guid AS Guid, @Bin AS Bin, @NoDate AS NoDate"
-                + ", @VarText AS VarText, @VarInt AS VarInt, @VarDec AS VarDec, @VarDate AS VarDate, @NoVar AS NoVar";
 
             using (IDataReader reader = _provider.Execute(select))
             {
