@@ -12,6 +12,8 @@ CREATE TABLE dbo.Products (ProductId int PRIMARY KEY, Name nvarchar(50) NOT NULL
 CREATE TABLE dbo.OrderProducts (OrderId int NOT NULL REFERENCES Orders (OrderId), ProductId int NOT NULL REFERENCES Products (ProductId), ModifiedOn datetime, PRIMARY KEY (OrderId, ProductId));
 CREATE TABLE dbo.Employees (EmployeeId int PRIMARY KEY, Name nvarchar(50) NOT NULL, ManagerId int REFERENCES Employees (EmployeeId));
 CREATE TABLE dbo.Documents (DocumentId int NOT NULL, Part int NOT NULL, Body nvarchar(4000) NOT NULL, PRIMARY KEY (DocumentId, Part));
+CREATE TABLE dbo.Visits (VisitedOn datetime NOT NULL, Page nvarchar(200) NOT NULL);
+CREATE UNIQUE INDEX dbo.IX_Visits_Page ON Visits (Page);
 CREATE VIEW dbo.CustomerOrders AS SELECT c.CustomerId, c.Name, o.OrderId, o.Total FROM Customers c JOIN Orders o ON o.CustomerId = c.CustomerId;
 CREATE VIEW dbo.ListProducts AS SELECT ProductId, Name, Price FROM Products;
 
@@ -37,7 +39,7 @@ INSERT INTO sys.objects VALUES
   ('OrderProducts', 105, 1, 0, 'U', 'USER_TABLE'), ('Employees', 106, 1, 0, 'U', 'USER_TABLE'),
   ('Documents', 107, 1, 0, 'U', 'USER_TABLE'), ('CustomerOrders', 108, 1, 0, 'V', 'VIEW'),
   ('GetCustomerOrders', 109, 1, 0, 'P', 'SQL_STORED_PROCEDURE'), ('ListProducts', 110, 1, 0, 'P', 'SQL_STORED_PROCEDURE'),
-  ('OrdersOfCustomer', 111, 1, 0, 'IF', 'SQL_INLINE_TABLE_VALUED_FUNCTION');
+  ('OrdersOfCustomer', 111, 1, 0, 'IF', 'SQL_INLINE_TABLE_VALUED_FUNCTION'), ('Visits', 112, 1, 0, 'U', 'USER_TABLE');
 INSERT INTO sys.columns VALUES
   (101, 'CustomerId', 1, 0, 1, 0), (101, 'Name', 2, 0, 0, 0), (101, 'Email', 3, 1, 0, 0),
   (102, 'CustomerId', 1, 0, 0, 0), (102, 'Bio', 2, 1, 0, 0),
@@ -45,7 +47,9 @@ INSERT INTO sys.columns VALUES
   (104, 'ProductId', 1, 0, 1, 0), (104, 'Name', 2, 0, 0, 0), (104, 'Price', 3, 0, 0, 0),
   (105, 'OrderId', 1, 0, 0, 0), (105, 'ProductId', 2, 0, 0, 0), (105, 'ModifiedOn', 3, 1, 0, 0),
   (106, 'EmployeeId', 1, 0, 1, 0), (106, 'Name', 2, 0, 0, 0), (106, 'ManagerId', 3, 1, 0, 0),
-  (107, 'DocumentId', 1, 0, 0, 0), (107, 'Part', 2, 0, 0, 0), (107, 'Body', 3, 0, 0, 0);
+  (107, 'DocumentId', 1, 0, 0, 0), (107, 'Part', 2, 0, 0, 0), (107, 'Body', 3, 0, 0, 0),
+  (108, 'CustomerId', 1, 0, 0, 0), (108, 'Name', 2, 0, 0, 0), (108, 'OrderId', 3, 0, 0, 0), (108, 'Total', 4, 0, 0, 0),
+  (112, 'VisitedOn', 1, 0, 0, 0), (112, 'Page', 2, 0, 0, 0);
 INSERT INTO sys.indexes VALUES
   (101, 'PK_Customers', 1, 1, 'CLUSTERED', 1, 1, 0, 0, 0), (101, 'UQ_Customers_Name', 2, 2, 'NONCLUSTERED', 1, 0, 1, 90, 0),
   (102, 'PK_CustomerProfiles', 1, 1, 'CLUSTERED', 1, 1, 0, 0, 0),
@@ -53,11 +57,13 @@ INSERT INTO sys.indexes VALUES
   (104, 'PK_Products', 1, 1, 'CLUSTERED', 1, 1, 0, 0, 0),
   (105, 'PK_OrderProducts', 1, 1, 'CLUSTERED', 1, 1, 0, 0, 0),
   (106, 'PK_Employees', 1, 1, 'CLUSTERED', 1, 1, 0, 0, 0),
-  (107, 'PK_Documents', 1, 1, 'CLUSTERED', 1, 1, 0, 0, 0);
+  (107, 'PK_Documents', 1, 1, 'CLUSTERED', 1, 1, 0, 0, 0),
+  (108, 'IX_CustomerOrders', 1, 1, 'CLUSTERED', 1, 0, 0, 0, 0),
+  (112, 'IX_Visits_Page', 2, 2, 'NONCLUSTERED', 1, 0, 0, 0, 0);
 INSERT INTO sys.index_columns VALUES
   (101, 1, 1, 1, 1, 0), (101, 2, 1, 2, 1, 0), (102, 1, 1, 1, 1, 0), (103, 1, 1, 1, 1, 0), (103, 2, 1, 2, 1, 0),
   (104, 1, 1, 1, 1, 0), (105, 1, 1, 1, 1, 0), (105, 1, 2, 2, 2, 0), (106, 1, 1, 1, 1, 0),
-  (107, 1, 1, 1, 1, 0), (107, 1, 2, 2, 2, 0);
+  (107, 1, 1, 1, 1, 0), (107, 1, 2, 2, 2, 0), (108, 1, 1, 3, 1, 0), (112, 2, 1, 2, 1, 0);
 INSERT INTO sys.extended_properties VALUES
   (1, 'OBJECT_OR_COLUMN', 101, 0, 'MS_Description', 'People who place orders'),
   (1, 'OBJECT_OR_COLUMN', 101, 3, 'MS_Description', 'Where invoices are sent'),
@@ -83,7 +89,8 @@ INSERT INTO INFORMATION_SCHEMA.TABLES VALUES
   ('Sample', 'dbo', 'Customers', 'BASE TABLE'), ('Sample', 'dbo', 'CustomerProfiles', 'BASE TABLE'),
   ('Sample', 'dbo', 'Orders', 'BASE TABLE'), ('Sample', 'dbo', 'Products', 'BASE TABLE'),
   ('Sample', 'dbo', 'OrderProducts', 'BASE TABLE'), ('Sample', 'dbo', 'Employees', 'BASE TABLE'),
-  ('Sample', 'dbo', 'Documents', 'BASE TABLE'), ('Sample', 'dbo', 'CustomerOrders', 'VIEW');
+  ('Sample', 'dbo', 'Documents', 'BASE TABLE'), ('Sample', 'dbo', 'CustomerOrders', 'VIEW'),
+  ('Sample', 'dbo', 'Visits', 'BASE TABLE');
 INSERT INTO INFORMATION_SCHEMA.COLUMNS VALUES
   ('Sample', 'dbo', 'Customers', 'CustomerId', 1, NULL, 'NO', 'int', NULL, 10, 0, NULL, NULL),
   ('Sample', 'dbo', 'Customers', 'Name', 2, NULL, 'NO', 'nvarchar', 50, NULL, NULL, NULL, 'SQL_Latin1_General_CP1_CI_AS'),
@@ -106,6 +113,8 @@ INSERT INTO INFORMATION_SCHEMA.COLUMNS VALUES
   ('Sample', 'dbo', 'Documents', 'DocumentId', 1, NULL, 'NO', 'int', NULL, 10, 0, NULL, NULL),
   ('Sample', 'dbo', 'Documents', 'Part', 2, NULL, 'NO', 'int', NULL, 10, 0, NULL, NULL),
   ('Sample', 'dbo', 'Documents', 'Body', 3, NULL, 'NO', 'nvarchar', 4000, NULL, NULL, NULL, 'SQL_Latin1_General_CP1_CI_AS'),
+  ('Sample', 'dbo', 'Visits', 'VisitedOn', 1, NULL, 'NO', 'datetime', NULL, NULL, NULL, 3, NULL),
+  ('Sample', 'dbo', 'Visits', 'Page', 2, NULL, 'NO', 'nvarchar', 200, NULL, NULL, NULL, 'SQL_Latin1_General_CP1_CI_AS'),
   ('Sample', 'dbo', 'CustomerOrders', 'CustomerId', 1, NULL, 'NO', 'int', NULL, 10, 0, NULL, NULL),
   ('Sample', 'dbo', 'CustomerOrders', 'Name', 2, NULL, 'NO', 'nvarchar', 50, NULL, NULL, NULL, 'SQL_Latin1_General_CP1_CI_AS'),
   ('Sample', 'dbo', 'CustomerOrders', 'OrderId', 3, NULL, 'NO', 'int', NULL, 10, 0, NULL, NULL),

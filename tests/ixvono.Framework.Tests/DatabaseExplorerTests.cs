@@ -29,7 +29,7 @@ namespace ixvono.Framework.Tests
         public void DatabaseReadsTheModelOfTheConfiguredDatabase()
         {
             Assert.Equal("Sample", _database.Name);
-            Assert.Equal(new[] { "CustomerProfiles", "Customers", "Documents", "Employees", "OrderProducts", "Orders", "Products" }, _database.Tables.Select(t => t.Name));
+            Assert.Equal(new[] { "CustomerProfiles", "Customers", "Documents", "Employees", "OrderProducts", "Orders", "Products", "Visits" }, _database.Tables.Select(t => t.Name));
             Assert.Equal(new[] { "OrderId", "CustomerId", "OrderDate", "Total" }, Table("Orders").Columns.Select(c => c.Name));
             Assert.Equal("CustomerOrders", _database.Views.Single().Name);
             Assert.Equal(new[] { "dbo.GetCustomerOrders", "dbo.ListProducts", "dbo.OrdersOfCustomer" }, _database.Routines.Select(r => r.FullName));
@@ -87,6 +87,16 @@ namespace ixvono.Framework.Tests
             Assert.True(Table("Orders").Columns["CustomerId"].HasIndex);
             Assert.False(Table("Orders").Columns["CustomerId"].InUnquieIndex);
             Assert.False(Table("Orders").Columns["OrderDate"].HasIndex);
+
+            Index heapIndex = Table("Visits").Indexes.Single();
+            Assert.True(heapIndex.IsUnique && !heapIndex.IsPrimaryKey);
+            var withViewIndexes = new Database.DatabaseExplorer.Database(new IndexedViewsProvider(), ConnectionString, null);
+            Assert.Equal("PK_CustomerProfiles", withViewIndexes.Tables["dbo.CustomerProfiles"].Indexes.Single().Name);
+        }
+
+        class IndexedViewsProvider : SchemaProvider
+        {
+            protected override string IndexSchemaSQL() { return base.IndexSchemaSQL().Replace("o.type = 'U'", "o.type IN ('U', 'V')"); }
         }
 
         [Fact]
@@ -165,7 +175,7 @@ namespace ixvono.Framework.Tests
         {
             DatabaseSchema dbo = _database.Schemas.Single();
             Assert.Equal("dbo", dbo.Name);
-            Assert.Equal(7, dbo.Tables.Count);
+            Assert.Equal(8, dbo.Tables.Count);
             Assert.Same(_database.Views["dbo.CustomerOrders"], dbo.Views.Single());
 
             Assert.Equal("People who place orders", Table("Customers").Description);
@@ -179,7 +189,7 @@ namespace ixvono.Framework.Tests
         [Fact]
         public void OrderedTablesPutReferencedTablesFirstForInserts()
         {
-            string[] insert = { "Customers", "Documents", "Employees", "Products", "CustomerProfiles", "Orders", "OrderProducts" };
+            string[] insert = { "Customers", "Documents", "Employees", "Products", "Visits", "CustomerProfiles", "Orders", "OrderProducts" };
             Assert.Equal(insert, _database.OrderedTables(TableOrderEnum.InsertOrder).Select(t => t.Name));
             Assert.Equal(insert.Reverse(), _database.OrderedTables(TableOrderEnum.DeleteOrder).Select(t => t.Name));
             Assert.Throws<ArgumentException>(() => _database.OrderedTables((TableOrderEnum)5));

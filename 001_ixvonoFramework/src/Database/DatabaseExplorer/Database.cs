@@ -409,11 +409,9 @@ namespace ixvono.Framework.Database.DatabaseExplorer
 						t = Tables[tableName];
 
 						t.Indexes.Add(new Index(t,newCol));
-
-						newCol = new IndexSchemaCollection();
 					}
 
-
+					newCol = new IndexSchemaCollection();
 
 				}
 				

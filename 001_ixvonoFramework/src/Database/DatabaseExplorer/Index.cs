@@ -81,8 +81,8 @@ namespace ixvono.Framework.Database.DatabaseExplorer
 
         public bool IsPrimaryKey
         {
-            // Throws when the parent table has no primary key, because PrimaryKey is then null.
-            get { return this.Parent.PrimaryKey.Name == this.Name; }
+            // A table without a primary key has a null PrimaryKey, so none of its indexes is one.
+            get { return this.Parent.PrimaryKey != null && this.Parent.PrimaryKey.Name == this.Name; }
         }
 
         public TableColumnCollection Columns
