@@ -107,6 +107,8 @@ namespace ixvono.Framework.Tests
             Assert.Equal("PK_Customers", orders.LeftConstraint.Name);
             Assert.Equal("FK_Orders_Customers", orders.RightConstraint.Name);
             Assert.Equal("Orders", Naming.RelationshipName(orders));
+            Table("Customers").Alias = "Customers2";
+            Assert.Equal("Orders", Naming.RelationshipName(orders));
 
             Relationship customer = Table("Orders").Relationships["FK_Orders_Customers"];
             Assert.Equal(RelationshipTypeEnum.ManyToOne, customer.RelationshipType);

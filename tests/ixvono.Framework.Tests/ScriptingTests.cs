@@ -32,6 +32,9 @@ namespace ixvono.Framework.Tests
             Assert.Equal("Category", Naming.SingularName("Categories"));
             Assert.Equal("Customer", Naming.SingularName("Customers"));
             Assert.Equal("Status", Naming.SingularName("Status"));
+            Assert.Equal("Course", Naming.SingularName("Courses"));
+            Assert.Equal("Price", Naming.SingularName("Prices"));
+            Assert.Equal("Tax", Naming.SingularName("Taxes"));
             Assert.Equal("Heroes", Naming.PluralName2("Hero"));
             Assert.Equal("Days", Naming.PluralName2("Day"));
             Assert.Equal("Cities", Naming.PluralName2("City"));

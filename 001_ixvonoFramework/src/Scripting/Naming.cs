@@ -126,9 +126,14 @@ namespace ixvono.Framework.Scripting
 			, { "wife","wives"}
 
 			, { "ois","ois"}
+			// Where two rules share a plural, SingularName takes the first, so the ordinary
+			// "Prices", "Courses" and "Taxes" come before the Latin and Greek "is" forms.
+			, { "ce","ces"}
 			, { "cis","ces"}
 			, { "ss","sses"}
+			, { "se","ses"}
 			, { "sis","ses"}
+			, { "x","xes"}
 			, { "xis","xes"}
 
 			, { "ch","ches"}
@@ -330,9 +335,9 @@ namespace ixvono.Framework.Scripting
 
 		public static string RelationshipName(Framework.Database.DatabaseExplorer.Relationship relationship)
 		{
-			// The default pattern keeps the trailing run of letters and spaces, removing any
+			// The default pattern keeps the last run of letters and spaces, removing any
 			// schema prefix or trailing digits from the alias.
-			return RelationshipName(relationship, "[a-zA-Z ]+$");
+			return RelationshipName(relationship, "[a-zA-Z ]+(?=[0-9]*$)");
 		}
 
 		public static string RelationshipName(Framework.Database.DatabaseExplorer.Relationship relationship, string tableNameRegEx)
