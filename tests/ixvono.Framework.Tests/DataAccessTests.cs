@@ -113,7 +113,8 @@ namespace ixvono.Framework.Tests
             Assert.Equal(SqlDbType.DateTime, ((SqlParameter)_provider.CreateParameter(command, "@c", DbType.Date)).SqlDbType);
             Assert.Equal(SqlDbType.SmallInt, ((SqlParameter)_provider.CreateParameter(command, "@d", DbType.SByte)).SqlDbType);
             Assert.Equal(SqlDbType.BigInt, ((SqlParameter)_provider.CreateParameter(command, "@e", DbType.UInt64)).SqlDbType);
-            Assert.Equal(5, command.Parameters.Count);
+            Assert.Equal(SqlDbType.NChar, ((SqlParameter)_provider.CreateParameter(command, "@g", DbType.StringFixedLength)).SqlDbType);
+            Assert.Equal(6, command.Parameters.Count);
             Assert.Throws<ArgumentException>(() => _provider.CreateParameter(command, "@f", DbType.Xml));
         }
 

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Net;
 using System.Text;
+using System.Web;
 using ixvono.Framework.Web;
 using Xunit;
 
@@ -124,6 +125,29 @@ namespace ixvono.Framework.Tests
             Assert.Equal(new DateTime(2024, 1, 15, 13, 0, 0), TimeZoneEx.ConvertUtcToClientTime(new DateTime(2024, 1, 15, 12, 0, 0, DateTimeKind.Utc)));
             Assert.Equal(new DateTime(2024, 7, 15, 10, 0, 0), new DateTime(2024, 7, 15, 12, 0, 0).ToUtcTime());
             Assert.Null(((DateTime?)null).ToClientTime());
+        }
+    }
+
+    /// <summary>
+    /// Runs in build.sh's second pass: once Mono's System.Web has made an HttpContext, this AppDomain
+    /// no longer reads the test App.config.
+    /// </summary>
+    public class WebRequestTests
+    {
+        [Fact]
+        public void SafeLocalStorageReplacesAValueWithinAWebRequest()
+        {
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://localhost/", ""), new HttpResponse(TextWriter.Null));
+            try
+            {
+                SafeLocalStorage.StoreItem("answer", 41);
+                SafeLocalStorage.StoreItem("answer", 42);
+                Assert.Equal(42, SafeLocalStorage.RetrieveItem<int>("answer"));
+            }
+            finally
+            {
+                HttpContext.Current = null;
+            }
         }
     }
 }

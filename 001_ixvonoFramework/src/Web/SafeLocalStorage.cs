@@ -21,7 +21,7 @@ namespace ixvono.Framework.Web
         {
             if (HttpContext.Current != null)
             {
-                HttpContext.Current.Items.Add(key, value);
+                HttpContext.Current.Items[key] = value;
             }
             else
             {

@@ -79,7 +79,7 @@ namespace ixvono.Framework.Database.DataProvider
                 case DbType.SByte: sqlType = SqlDbType.SmallInt; break;
                 case DbType.Single: sqlType = SqlDbType.Real; break;
                 case DbType.String: sqlType = SqlDbType.NVarChar; break;
-                case DbType.StringFixedLength: sqlType = SqlDbType.VarChar; break;
+                case DbType.StringFixedLength: sqlType = SqlDbType.NChar; break;
                 case DbType.Time: sqlType = SqlDbType.DateTime; break;
                 // Each unsigned type maps to the signed type of the same size, so the top of its
                 // range does not fit. For example, UInt16 65535 is above SmallInt's maximum of
