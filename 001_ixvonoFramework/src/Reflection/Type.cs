@@ -24,9 +24,8 @@ namespace ixvono.Framework.Reflection
 
             foreach (System.Type t in type.GetInterfaces())
             {
-                // Compares short names only, so same-named interfaces from different namespaces
-                // count as a match.
-                if (t.Name == interfaceType.Name) return true;
+                // An open generic interface matches each of its constructed forms.
+                if (t == interfaceType || t.IsGenericType && t.GetGenericTypeDefinition() == interfaceType) return true;
             }
 
             return false;

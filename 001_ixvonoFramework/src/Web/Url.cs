@@ -1,11 +1,12 @@
 using System;
+using System.Text.RegularExpressions;
 
 namespace ixvono.Framework.Web
 {
     public class Url : Uri
     {
         #region constructors
-        public Url(string uriString) : base(uriString, true) { }
+        public Url(string uriString) : base(uriString) { }
         public Url(string uriString, bool stripDefaultHost) 
             : base(Initialize(uriString, stripDefaultHost)) 
         {
@@ -16,7 +17,7 @@ namespace ixvono.Framework.Web
         private static string Initialize(string uriString, bool stripDefaultHost)
         {
             if (stripDefaultHost && uriString.Contains("www."))
-                uriString = uriString.Replace("www.", "");
+                uriString = Regex.Replace(uriString, "^([^:/?#]+://)www\\.", "$1");
             return uriString;
         }
         #endregion
