@@ -53,6 +53,8 @@ namespace ixvono.Framework.Scripting
 					newInstance = compiler.CreateInstance();
 					s_cachedTemplates.Add(filename, newInstance);
 				}
+				else
+					throw new ApplicationException("The template " + filename + " has " + compiler.Errors.Count + " compile error(s), the first: " + compiler.Errors[0]);
 			}
 			
 			// Properties are copied on every call, including cache hits, so the shared cached

@@ -3,7 +3,7 @@
 // template file and gives a template instance for it, and the copying of properties between
 // templates. It does not run template code: of the template's directives it reads only the base
 // class that <%@ CodeTemplate Inherits="Type, Assembly" %> names, so that the instance carries the
-// properties that class declares.
+// properties that class declares; a class that cannot be loaded is its one compile error.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,7 +46,7 @@ namespace CodeSmith.Engine
     public class CodeTemplateCompiler
     {
         private readonly string _fileName;
-        private string _text;
+        private Type _templateType;
 
         public CodeTemplateCompiler(string fileName)
         {
@@ -57,14 +57,20 @@ namespace CodeSmith.Engine
 
         public List<string> Errors { get; private set; }
 
+        /// <summary>
+        /// Reads the template and loads the class that it inherits; a file that cannot be read or a
+        /// class that cannot be loaded is a compile error.
+        /// </summary>
         public void Compile()
         {
             Errors.Clear();
+            _templateType = null;
             try
             {
-                _text = File.ReadAllText(_fileName);
+                Match inherits = Regex.Match(File.ReadAllText(_fileName), "<%@\\s*CodeTemplate\\b[^>]*\\bInherits\\s*=\\s*\"([^\"]+)\"");
+                _templateType = inherits.Success ? Type.GetType(inherits.Groups[1].Value, true) : typeof(CodeTemplate);
             }
-            catch (IOException ex)
+            catch (Exception ex) when (ex is IOException || ex is TypeLoadException)
             {
                 Errors.Add(ex.Message);
             }
@@ -72,14 +78,11 @@ namespace CodeSmith.Engine
 
         public CodeTemplate CreateInstance()
         {
-            if (_text == null)
+            if (_templateType == null)
             {
                 throw new InvalidOperationException("The template has not been compiled: " + _fileName);
             }
-            Match inherits = Regex.Match(_text, "<%@\\s*CodeTemplate\\b[^>]*\\bInherits\\s*=\\s*\"([^\"]+)\"");
-            CodeTemplate template = inherits.Success
-                ? (CodeTemplate)Activator.CreateInstance(Type.GetType(inherits.Groups[1].Value, true))
-                : new CodeTemplate();
+            CodeTemplate template = (CodeTemplate)Activator.CreateInstance(_templateType);
             template.CodeTemplateInfo = new CodeTemplateInfo(_fileName);
             return template;
         }

@@ -67,9 +67,12 @@ namespace ixvono.Framework.Tests
         }
 
         [Fact]
-        public void GetTemplateOfAMissingFileFails()
+        public void GetTemplateOfAMissingOrBrokenFileFails()
         {
             Assert.Throws<ArgumentException>(() => Template.GetTemplate("Entities", "Missing.cst", _master));
+
+            File.WriteAllText(Path.Combine(_root, "Entities", "Broken.cst"), "<%@ CodeTemplate Inherits=\"ixvono.Framework.Tests.Missing, ixvono.Framework.Tests\" %>");
+            Assert.Contains("ixvono.Framework.Tests.Missing", Assert.Throws<ApplicationException>(() => Template.GetTemplate("Entities", "Broken.cst", _master)).Message);
         }
     }
 }
