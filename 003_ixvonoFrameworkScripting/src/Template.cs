@@ -17,44 +17,44 @@ namespace ixvono.Framework.Scripting
 		
 		static public CodeTemplate GetTemplate(string relativePath, string fileName, CodeTemplate instance, string version) 
 		{ 
-			string filename = "";
+			string path = "";
 			
 			// When the versioned file is missing, the unversioned path under the same directory is
 			// used instead.
 			if (!string.IsNullOrEmpty(version))
 			{
-				filename = String.Format("{0}\\{1}\\{2}\\{3}", instance.CodeTemplateInfo.DirectoryName, version, relativePath, fileName);
+				path = String.Format("{0}\\{1}\\{2}\\{3}", instance.CodeTemplateInfo.DirectoryName, version, relativePath, fileName);
 				
-				if (!File.Exists(filename))
+				if (!File.Exists(path))
 				{
-					filename = String.Format("{0}\\{1}\\{2}", instance.CodeTemplateInfo.DirectoryName, relativePath, fileName);
+					path = String.Format("{0}\\{1}\\{2}", instance.CodeTemplateInfo.DirectoryName, relativePath, fileName);
 				}
 			}
 			else
 			{
-		        filename = String.Format("{0}\\{1}\\{2}", instance.CodeTemplateInfo.DirectoryName, relativePath, fileName);
+		        path = String.Format("{0}\\{1}\\{2}", instance.CodeTemplateInfo.DirectoryName, relativePath, fileName);
 			}
 	
 			// The resolved path is the cache key, so a versioned file and its fallback are cached
 			// separately; the key is case-sensitive.
-			CodeTemplate newInstance = s_cachedTemplates[filename] as CodeTemplate;
+			CodeTemplate newInstance = s_cachedTemplates[path] as CodeTemplate;
 			
 			if (newInstance == null)
 			{
 				// check to see if the filename passed in is a path to the file
-				if (!File.Exists(filename))
-					throw new ArgumentException("The template with this filename could not be found: " + filename);
+				if (!File.Exists(path))
+					throw new ArgumentException("The template with this filename could not be found: " + path);
 
-				CodeTemplateCompiler compiler = new CodeTemplateCompiler(filename);
+				CodeTemplateCompiler compiler = new CodeTemplateCompiler(path);
 				compiler.Compile();
 				
 				if (compiler.Errors.Count == 0)
 				{
 					newInstance = compiler.CreateInstance();
-					s_cachedTemplates.Add(filename, newInstance);
+					s_cachedTemplates.Add(path, newInstance);
 				}
 				else
-					throw new ApplicationException("The template " + filename + " has " + compiler.Errors.Count + " compile error(s), the first: " + compiler.Errors[0]);
+					throw new ApplicationException("The template " + path + " has " + compiler.Errors.Count + " compile error(s), the first: " + compiler.Errors[0]);
 			}
 			
 			// Properties are copied on every call, including cache hits, so the shared cached

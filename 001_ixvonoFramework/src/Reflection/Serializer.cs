@@ -16,10 +16,10 @@ namespace ixvono.Framework.Reflection
 
             using (StringReader reader = new StringReader(xml))
             {
-                using (XmlTextReader writer = new XmlTextReader(reader))
+                using (XmlTextReader xmlReader = new XmlTextReader(reader))
                 {
-                    writer.XmlResolver = null;
-                    result = (T) serializer.Deserialize(writer);
+                    xmlReader.XmlResolver = null;
+                    result = (T) serializer.Deserialize(xmlReader);
                 }
             }
 

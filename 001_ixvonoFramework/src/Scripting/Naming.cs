@@ -602,20 +602,20 @@ namespace ixvono.Framework.Scripting
 		  /// <summary>
         /// Process a method parameter and return an appropriately typed value.
         /// </summary>
-        /// <param name="paramterValue">The paramter we are processing.</param>
-        /// <returns>A typed method paramter.</returns>
-        private static object ProcessParameter(string paramterValue)
+        /// <param name="parameterValue">The parameter we are processing.</param>
+        /// <returns>A typed method parameter.</returns>
+        private static object ProcessParameter(string parameterValue)
         {
             object result = null;
 
-            paramterValue = paramterValue.Trim();
-            var value = paramterValue.Length > 1 ? paramterValue.Substring(1, paramterValue.Length - 2).Trim() : "";
+            parameterValue = parameterValue.Trim();
+            var value = parameterValue.Length > 1 ? parameterValue.Substring(1, parameterValue.Length - 2).Trim() : "";
 
-            if (paramterValue.StartsWith("\""))
+            if (parameterValue.StartsWith("\""))
             {
                 result = value;
             }
-            else if (paramterValue.StartsWith("'"))
+            else if (parameterValue.StartsWith("'"))
             {
                 if (value.Length > 1)
                 {
@@ -624,13 +624,13 @@ namespace ixvono.Framework.Scripting
 
                 result = value.ToCharArray()[0];
             }
-            else if (paramterValue.IndexOf(".") > 0)
+            else if (parameterValue.IndexOf(".") > 0)
             {
-                result = System.Convert.ToDecimal(paramterValue);
+                result = System.Convert.ToDecimal(parameterValue);
             }
             else
             {
-                result = System.Convert.ToInt32(paramterValue);
+                result = System.Convert.ToInt32(parameterValue);
             }
             return result;
         }

@@ -16,14 +16,14 @@ namespace ixvono.Framework.Web
 			string html;
 
 
-			var _request = WebRequest.Create(url);
-			using (var _response = _request.GetResponse())
+			var request = WebRequest.Create(url);
+			using (var response = request.GetResponse())
 			{
 				// The body is read with the StreamReader's default encoding, whatever charset the
 				// response declares.
-				using (var _sr = new StreamReader(_response.GetResponseStream()))
+				using (var reader = new StreamReader(response.GetResponseStream()))
 				{
-					html = _sr.ReadToEnd();
+					html = reader.ReadToEnd();
 				}
 			}
 

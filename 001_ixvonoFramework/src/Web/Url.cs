@@ -38,12 +38,11 @@ namespace ixvono.Framework.Web
         {
             get
             {
-                string[] strTemp;
-                strTemp = this.Host.Split('.');
+                string[] labels = this.Host.Split('.');
                 // Only the first label counts as a subdomain, and only when the host has three or
                 // more labels. For example "a.b.example.com" gives "a".
-                if (strTemp.Length > 2)
-                    return strTemp[0];
+                if (labels.Length > 2)
+                    return labels[0];
                 else
                     return "";
             }

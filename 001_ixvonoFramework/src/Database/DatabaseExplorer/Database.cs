@@ -747,13 +747,13 @@ namespace ixvono.Framework.Database.DatabaseExplorer
         private TableCollection InsertOrderedTableList()
         {
 
-            TableCollection tables1 = new TableCollection();
-            TableCollection tables2 = new TableCollection();
+            TableCollection unorderedTables = new TableCollection();
+            TableCollection orderedTables = new TableCollection();
             TableCollection loopTables = new TableCollection();
 
             foreach (Table t in Tables)
             {
-                tables1.Add(t);
+                unorderedTables.Add(t);
             }
 
             do
@@ -762,26 +762,26 @@ namespace ixvono.Framework.Database.DatabaseExplorer
                 // A table is compared only against earlier passes, never against tables found in
                 // the same pass. Example: A has no relationships, B depends on A, C depends on B.
                 // The passes give {A}, {B}, {C}, then an empty pass ends the loop.
-                loopTables = GetIndependantTables(tables1, tables2);
+                loopTables = GetIndependantTables(unorderedTables, orderedTables);
 
                 foreach (Table t in loopTables)
                 {
-                    tables2.Add(t);
-                    tables1.Remove(t);
+                    orderedTables.Add(t);
+                    unorderedTables.Remove(t);
                 }
 
             }
 
             while (loopTables.Count != 0);
 
-            if (tables1.Count != 0)
+            if (unorderedTables.Count != 0)
             {
 
-                throw new ArgumentException(string.Format("Unable to process {0} tables. Use of this routine is therefore not recommended, please report this as a bug to the author.", tables1.Count));
+                throw new ArgumentException(string.Format("Unable to process {0} tables. Use of this routine is therefore not recommended, please report this as a bug to the author.", unorderedTables.Count));
 
             }
 
-            return tables2;
+            return orderedTables;
 
         }
 
@@ -847,14 +847,14 @@ namespace ixvono.Framework.Database.DatabaseExplorer
         {
 
             TableCollection tables = OrderedTables(TableOrderEnum.InsertOrder);
-            TableCollection backupTables = new TableCollection();
+            TableCollection reversedTables = new TableCollection();
 
             for (int i = tables.Count - 1; i >= 0; i--)
             {
-                backupTables.Add(tables[i]);
+                reversedTables.Add(tables[i]);
             }
 
-            return backupTables;
+            return reversedTables;
 
         }
 

@@ -26,9 +26,9 @@ namespace ixvono.Framework.Database.DatabaseExplorer
         {
             get
             {
-                foreach (Index indexSchema in Parent.Indexes)
+                foreach (Index index in Parent.Indexes)
                 {
-                    if (indexSchema.Columns.Contains(this.Name) && indexSchema.IsUnique)
+                    if (index.Columns.Contains(this.Name) && index.IsUnique)
                     {
                         return true;
                     }
@@ -113,9 +113,9 @@ namespace ixvono.Framework.Database.DatabaseExplorer
         {
             get
             {
-                foreach (Index indexSchema in Parent.Indexes)
+                foreach (Index index in Parent.Indexes)
                 {
-                    if (indexSchema.Columns.Contains(Name))
+                    if (index.Columns.Contains(Name))
                     {
                         return true;
                     }

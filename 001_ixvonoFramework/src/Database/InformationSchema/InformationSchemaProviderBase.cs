@@ -296,7 +296,7 @@ namespace ixvono.Framework.Database.InformationSchema
 		/// </summary>
 		public string SQLType(ColumnSchema column)
 		{
-			string SQLType = "";
+			string sqlType = "";
 			switch (column.DataType)
 			{
 				case "char":
@@ -306,24 +306,24 @@ namespace ixvono.Framework.Database.InformationSchema
 					// A length of -1 marks a MAX column, so nvarchar with -1 gives "nvarchar
 					// (MAX)".
 					if(column.CharacterMaximumLength == -1)
-						SQLType = string.Format("{0} (MAX)", column.DataType);
+						sqlType = string.Format("{0} (MAX)", column.DataType);
 					else
-						SQLType = string.Format("{0} ({1})", column.DataType, column.CharacterMaximumLength);
+						sqlType = string.Format("{0} ({1})", column.DataType, column.CharacterMaximumLength);
 					break;
 				case "decimal":
 				case "numeric":
-					SQLType = string.Format("{0} ({1},{2})", column.DataType, column.NumericPrecision, column.NumericScale);
+					sqlType = string.Format("{0} ({1},{2})", column.DataType, column.NumericPrecision, column.NumericScale);
 					break;
 				case "varbinary":
 					// Every varbinary is written as MAX whatever its stored length.
-					SQLType = string.Format("{0} (MAX)", column.DataType);
+					sqlType = string.Format("{0} (MAX)", column.DataType);
 					break;
 
 				default:
-					SQLType = column.DataType;
+					sqlType = column.DataType;
 					break;
 			}
-			return SQLType;
+			return sqlType;
 		}
 
 		/// <summary>
