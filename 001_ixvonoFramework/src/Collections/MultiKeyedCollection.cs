@@ -98,7 +98,7 @@ namespace ixvono.Framework.Collections
                 string strKey = "";
                 if (Key.Count != key.Length)
                 {
-                    throw new ArgumentException(string.Format("Number of keys passed don't match the key defintion. The number passsed was {0} but the number expected is {1}.", key.Length, Key.Count), this.GetType().Name + "[]"); ;
+                    throw new ArgumentException(string.Format("Number of keys passed don't match the key defintion. The number passsed was {0} but the number expected is {1}.", key.Length, Key.Count), this.GetType().Name + "[]");
                 }
 
                 try
@@ -108,7 +108,7 @@ namespace ixvono.Framework.Collections
                 }
                 catch (KeyNotFoundException ex)
                 {
-                    throw new KeyNotFoundException(string.Format("The key {0} does not exist in the collection {1}.", strKey, this.GetType().Name + "[]"), ex); ;
+                    throw new KeyNotFoundException(string.Format("The key {0} does not exist in the collection {1}.", strKey, this.GetType().Name + "[]"), ex);
                 }
 
             }

@@ -66,7 +66,7 @@ namespace ixvono.Framework.Reflection
             using (MemoryStream ms = new MemoryStream())
             {
                 serializer.Serialize(ms, entity);
-                result = ASCIIEncoding.UTF8.GetString(ms.ToArray());
+                result = Encoding.UTF8.GetString(ms.ToArray());
             }
 
             return result;
@@ -92,7 +92,7 @@ namespace ixvono.Framework.Reflection
             using (MemoryStream ms = new MemoryStream())
             {
                 formatter.Serialize(ms, entity);
-                result = ASCIIEncoding.UTF8.GetString(ms.ToArray());
+                result = Encoding.UTF8.GetString(ms.ToArray());
             }
 
             return result;

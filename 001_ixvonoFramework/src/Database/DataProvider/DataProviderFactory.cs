@@ -23,8 +23,7 @@ namespace ixvono.Framework.Database.DataProvider
                 throw new ArgumentException("Unknown database: " + databaseName);
             }
 
-            IDataProvider result = null;
-            result = (IDataProvider)ixvono.Framework.Reflection.Assembly.CreateInstanceFromString(_config.DataProviders[db.DataProvider].Assembly);
+            IDataProvider result = (IDataProvider)ixvono.Framework.Reflection.Assembly.CreateInstanceFromString(_config.DataProviders[db.DataProvider].Assembly);
 
             result.DatabaseName = db.Name;
             result.ConnectionString = db.ConnectionString;

@@ -95,10 +95,8 @@ namespace ixvono.Framework.Database.DatabaseExplorer
             // Assembly.CreateInstanceFromString below.
             string informationSchemaAssemblyName = dataProviders[providerName].Assembly;
 
-            IInformationSchemaProvider schemaProvider = null;
-
             // Create some objects to work with inside the information schema
-            schemaProvider = (IInformationSchemaProvider) Assembly.CreateInstanceFromString(informationSchemaAssemblyName);
+            IInformationSchemaProvider schemaProvider = (IInformationSchemaProvider) Assembly.CreateInstanceFromString(informationSchemaAssemblyName);
 
             InitialiseProvider(schemaProvider, connectionString, systemFields, ignoredTablesForManyToManyCalcs);
 

@@ -425,8 +425,7 @@ namespace ixvono.Framework.Database.InformationSchema
 			command.CommandText = sqlStatement;
 			command.CommandType = CommandType.Text;
 
-			IDataReader reader = dp.Execute(command);
-			return reader;
+			return dp.Execute(command);
 		}
 
 		#endregion
