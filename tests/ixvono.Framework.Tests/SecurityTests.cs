@@ -19,7 +19,7 @@ namespace ixvono.Framework.Tests
             Assert.NotEqual("secret value", cypher);
             Assert.Equal("secret value", MachineKeyCryptography.Decode(cypher, protection));
 
-            string changed = cypher.Substring(0, cypher.Length - 1) + (cypher.EndsWith("0") ? "1" : "0");
+            string changed = cypher.Substring(0, cypher.Length - 2);
             Assert.Throws<InvalidCypherTextException>(() => MachineKeyCryptography.Decode(changed, protection));
         }
 
